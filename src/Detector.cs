@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// This class is named Detector although its file is named Raycast.
+/// </summary>
+public class Detector : MonoBehaviour {
+
+	public int range=80;
+	public Transform Player;
+	public Collider Player_Col;
+	double Distance;
+	Vector3 tmpDirection;
+	Vector3 tmpContactPoint;
+	public Transform LeftRay;
+	public Transform RightRay;
+	RaycastHit hit;
+
+	void OnTriggerStay(Collider Other){
+
+		if (Other.CompareTag ("Untagged")) {
+
+			// The ray starts at LeftRay's local position offset by this object's forward, so it is
+			// mixed with world-space directions.
+			if (Physics.Raycast (LeftRay.localPosition + transform.forward, transform.forward, out hit)) {
+				Debug.Log (hit.point);
+			}
+			Debug.DrawRay (LeftRay.localPosition + transform.forward, transform.forward * 20, Color.red);
+
+
+		}
+	}
+
+void Calculate(){
+		 
+		// Distance starts at zero, so each call drives it further negative.
+		Distance -= 4.05f;
+
+
+}
+
+	
+}
