@@ -306,7 +306,7 @@ public class PlayServiceExample : AndroidNativeExampleBase {
 
         // Achievement 8 is the only one keyed to time. It fires once "Indian_TotalHoursSubmit"
         // reaches 100.
-        if (PlayerPrefs.GetInt("8Achievement") == 0 && PlayerPrefs.GetInt("Indian_TotalHoursSubmit") >= 100)
+        if (PlayerPrefs.GetInt("8Achievement") == 0 && PlayerPrefs.GetFloat("Indian_TotalHoursSubmit") >= 100)
         {
             if (!GooglePlayConnection.IsDestroyed)
             {
@@ -678,6 +678,27 @@ public class PlayServiceExample : AndroidNativeExampleBase {
 		string currentSaveName = "TestingSameName";
 		string description = "Modified data at: " + DateTime.Now.ToString("MM/dd/yyyy H:mm:ss" );
 		
+		// The player's progress is read from the same keys that a load writes.
+		CloudVariables.XP = PlayerPrefs.GetInt("Indian_Total_XP");
+		CloudVariables.Coins = PlayerPrefs.GetInt("Indian_Total_Coins");
+		CloudVariables.Total_KM = PlayerPrefs.GetInt("Indian_Total_KM");
+		CloudVariables.Total_Seconds = PlayerPrefs.GetFloat("Indian_Total_HR");
+		CloudVariables.Level = PlayerPrefs.GetInt("Indian_Level_XP");
+		CloudVariables.City_1_Level = PlayerPrefs.GetInt("1_UnlockLevel");
+		CloudVariables.City_2_Level = PlayerPrefs.GetInt("2_UnlockLevel");
+		CloudVariables.City_3_Level = PlayerPrefs.GetInt("3_UnlockLevel");
+		CloudVariables.City_4_Level = PlayerPrefs.GetInt("4_UnlockLevel");
+		CloudVariables.City_5_Level = PlayerPrefs.GetInt("5_UnlockLevel");
+		CloudVariables.City_6_Level = PlayerPrefs.GetInt("6_UnlockLevel");
+		CloudVariables.Auto_1_Status = PlayerPrefs.GetInt("Auto_0Lock");
+		CloudVariables.Auto_2_Status = PlayerPrefs.GetInt("Auto_1Lock");
+		CloudVariables.Truck_1_Status = PlayerPrefs.GetInt("Truck_0Lock");
+		CloudVariables.Truck_2_Status = PlayerPrefs.GetInt("Truck_1Lock");
+		CloudVariables.Bus_1_Status = PlayerPrefs.GetInt("Bus_0Lock");
+		CloudVariables.Bus_2_Status = PlayerPrefs.GetInt("Bus_1Lock");
+		CloudVariables.Bus_3_Status = PlayerPrefs.GetInt("Bus_2Lock");
+		CloudVariables.Bus_4_Status = PlayerPrefs.GetInt("Bus_3Lock");
+
 		Dictionary<string, object> JsonData = new Dictionary<string, object>();
 		
 		// The order of these Add calls is the order ActionGameSaveLoaded reads values by index,

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FBscript : MonoBehaviour {
+
+// FacebookManager puts the profile picture here.
+public Image DialogProfilePic;
+
+}

@@ -1,0 +1,35 @@
+// Stand-in for the Facebook SDK for Unity's results: what a call answered, built by FB.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Facebook.Unity {
+
+	public interface IResult {
+		string Error { get; }
+		IDictionary<string, object> ResultDictionary { get; }
+		bool Cancelled { get; }
+		string RawResult { get; }
+	}
+
+	public interface IGraphResult : IResult {
+		Texture2D Texture { get; }
+	}
+
+	public interface IAppLinkResult : IResult {
+		string Url { get; }
+	}
+
+	public interface IShareResult : IResult { }
+	public interface IAppInviteResult : IResult { }
+	public interface IAppRequestResult : IResult { }
+
+	// One answer serves every kind; nothing here is ever cancelled
+	class Result : IGraphResult, IAppLinkResult, IShareResult, IAppInviteResult, IAppRequestResult {
+		public string Error { get; set; }
+		public IDictionary<string, object> ResultDictionary { get; set; } = new Dictionary<string, object> ();
+		public bool Cancelled { get { return false; } }
+		public string RawResult { get; set; }
+		public Texture2D Texture { get; set; }
+		public string Url { get; set; }
+	}
+}
