@@ -48,23 +48,19 @@ private bool RightIndicator, LeftIndicator;
 
 	// Each button switches its indicator; switching on counts for GameWin's next Blinker zone.
 	public void Right_IndiClick () {
-		RightIndicator = !RightIndicator;
-		if (RightIndicator) {
-			RCCV3.indicatorsOn = RCC_CarControllerV3.IndicatorsOn.Right;
-			GW.Blinking ();
-		} else {
-			RCCV3.indicatorsOn = RCC_CarControllerV3.IndicatorsOn.Off;
-		}
+		RightIndicator = Press (RightIndicator, RCC_CarControllerV3.IndicatorsOn.Right);
 	}
 
 	public void Left_IndiClick () {
-		LeftIndicator = !LeftIndicator;
-		if (LeftIndicator) {
-			RCCV3.indicatorsOn = RCC_CarControllerV3.IndicatorsOn.Left;
+		LeftIndicator = Press (LeftIndicator, RCC_CarControllerV3.IndicatorsOn.Left);
+	}
+
+	bool Press (bool wasOn, RCC_CarControllerV3.IndicatorsOn side) {
+		RCCV3.indicatorsOn = wasOn ? RCC_CarControllerV3.IndicatorsOn.Off : side;
+		if (!wasOn) {
 			GW.Blinking ();
-		} else {
-			RCCV3.indicatorsOn = RCC_CarControllerV3.IndicatorsOn.Off;
 		}
+		return !wasOn;
 	}
 
 	public void GameWin () {
