@@ -139,12 +139,12 @@ namespace UnityEngine {
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 
-		public Vector3 TransformPoint (Vector3 point) {
+		internal Vector3 TransformPoint (Vector3 point) {
 			Vector3 p = localPosition + localRotation * Vector3.Scale (localScale, point);
 			return parent == null ? p : parent.TransformPoint (p);
 		}
 
-		public Vector3 InverseTransformPoint (Vector3 point) {
+		internal Vector3 InverseTransformPoint (Vector3 point) {
 			Vector3 p = Quaternion.Inverse (localRotation) * ((parent == null ? point : parent.InverseTransformPoint (point)) - localPosition);
 			return new Vector3 (p.x / localScale.x, p.y / localScale.y, p.z / localScale.z);
 		}
@@ -185,7 +185,7 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Vector3 point;
-		public Collider collider;
+		internal Collider collider;
 	}
 
 	public static class Physics {
