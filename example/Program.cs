@@ -5,8 +5,10 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using DigitalRuby.WeatherMaker;
+using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -31,38 +33,74 @@ public static class Host {
 		try {
 			switch (words [0]) {
 			case "pref":
-				if (w [2].StartsWith ("\"") || !float.TryParse (w [2], NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) PlayerPrefs.SetString (words [1], words [2]);
-				else if (w [2].Contains (".")) PlayerPrefs.SetFloat (words [1], f);
-				else PlayerPrefs.SetInt (words [1], int.Parse (w [2]));
+				Pref (words [1], w [2]);
 				break;
 			case "load":
 				Engine.UnloadScene ();
-				if (words [1] == "menu") Menu ();
-				else Round ();
+				if (words [1] == "menu") {
+					Menu ();
+				} else {
+					Round ();
+				}
 				break;
 			case "wait":
-				Engine.Run (float.Parse (words [1], CultureInfo.InvariantCulture));
+				Engine.Run (Number (words [1]));
 				break;
 			case "tap":
-				MonoBehaviour target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour> ().First (b => b.GetType ().Name == words [1]);
-				target.GetType ().GetMethod (words [2]).Invoke (target, null);
+				MonoBehaviour target = Find (words [1], words.Length > 3 ? words [3] : null);
+				MethodInfo method = target.GetType ().GetMethod (words [2], Type.EmptyTypes);
+				if (method == null) throw new Exception (words [1] + " has no method " + words [2]);
+				method.Invoke (target, null);
+				break;
+			case "set":
+				MonoBehaviour holder = Find (words [1], null);
+				FieldInfo field = holder.GetType ().GetField (words [2]);
+				if (field == null) throw new Exception (words [1] + " has no field " + words [2]);
+				field.SetValue (holder, Convert.ChangeType (words [3], field.FieldType, CultureInfo.InvariantCulture));
 				break;
 			case "drive":
-				Drive (float.Parse (words [1], CultureInfo.InvariantCulture), float.Parse (words [2], CultureInfo.InvariantCulture), words.Length > 3 ? float.Parse (words [3], CultureInfo.InvariantCulture) : (float?)null);
+				Drive (Number (words [1]), Number (words [2]), words.Length > 3 ? Number (words [3]) : (float?)null);
 				break;
 			case "touch":
 				Touch (words [1], words [2], words.Length > 3 ? GameObject.Find (words [3]) : Vehicle ());
 				break;
 			case "bump":
-				GameObject.Find (words [1]).SendMessage ("OnCollisionEnter", new Collision (GameObject.Find (words [2])));
+				Collision collision = new Collision (GameObject.Find (words [2]));
+				GameObject.Find (words [1]).SendMessage ("OnCollisionEnter", collision);
 				break;
 			case "answer":
-				AndroidDialog.Answer (words [1] == "yes" ? AndroidDialogResult.YES : AndroidDialogResult.NO);
+				// A Facebook dialog hides the game, so it is the one that the player answers.
+				if (!FB.Answer (words [1] == "yes")) {
+					AndroidDialog.Answer (words [1] == "yes" ? AndroidDialogResult.YES : AndroidDialogResult.NO);
+				}
 				break;
 			case "pick":
-				if (words [1] == "new") GooglePlaySavedGamesManager.Instance.PickNew ();
-				else if (words [1] == "close") GooglePlaySavedGamesManager.Instance.CloseUI ();
-				else GooglePlaySavedGamesManager.Instance.PickSnapshot (words [1]);
+				if (words [1] == "new") {
+					GooglePlaySavedGamesManager.Instance.PickNew ();
+				} else if (words [1] == "close") {
+					GooglePlaySavedGamesManager.Instance.CloseUI ();
+				} else {
+					GooglePlaySavedGamesManager.Instance.PickSnapshot (words [1]);
+				}
+				break;
+			case "facebook":
+				if (words [1] == "out") {
+					FB.LogInAs (null, null);
+				} else if (words [1] == "link") {
+					FB.OpenFrom (words [2]);
+				} else {
+					FB.LogInAs (words [1], words [2]);
+				}
+				break;
+			case "gift":
+				GooglePlayManager.Instance.AddGameRequest (words [1]);
+				break;
+			case "network":
+				if (words [1] == "on") {
+					Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+				} else {
+					Application.internetReachability = NetworkReachability.NotReachable;
+				}
 				break;
 			case "show":
 				Show ();
@@ -76,8 +114,30 @@ public static class Host {
 		}
 	}
 
-	// The menu: Splash, PlayServiceExample and FacebookManager on one object, FBscript, and one
-	// widget for each Tween_* helper.
+	// A whole number is an int, one with a point a float, anything else (or quoted) a string.
+	static void Pref (string key, string value) {
+		bool number = float.TryParse (value, NumberStyles.Float, CultureInfo.InvariantCulture, out float f);
+		if (value.StartsWith ("\"") || !number) {
+			PlayerPrefs.SetString (key, value.Trim ('"'));
+		} else if (value.Contains (".")) {
+			PlayerPrefs.SetFloat (key, f);
+		} else {
+			PlayerPrefs.SetInt (key, int.Parse (value));
+		}
+	}
+
+	static float Number (string word) { return float.Parse (word, CultureInfo.InvariantCulture); }
+
+	// The scene's component of that class, on the named object if one is given.
+	static MonoBehaviour Find (string type, string name) {
+		MonoBehaviour found = UnityEngine.Object.FindObjectsOfType<MonoBehaviour> ()
+			.FirstOrDefault (b => b.GetType ().Name == type && (name == null || b.name == name));
+		if (found == null) throw new Exception ("no " + type + (name == null ? "" : " on " + name) + " in the scene");
+		return found;
+	}
+
+	// The menu: Splash and PlayServiceExample on one object, FBscript, and one widget for each
+	// Tween_* helper. The FacebookManager is made once, on its own object, and kept across loads.
 	public static void Menu () {
 		GameObject menu = new GameObject ("Menu");
 		menu.SetActive (false);
@@ -88,16 +148,16 @@ public static class Host {
 		splash.HR_Text = Add<UILabel> ("HR_Text");
 		splash.VehiclePages = new [] { Inactive ("AutoPage"), Inactive ("TruckPage"), Inactive ("BusPage") };
 		PlayServiceExample play = menu.AddComponent<PlayServiceExample> ();
-		play.GameSaved = Add<TweenAlpha> ("GameSaved");
-		play.GameLoaded = Add<TweenAlpha> ("GameLoaded");
-		play.Loading = Add<TweenAlpha> ("Loading");
+		play.GameSaved = Notice ("GameSaved");
+		play.GameLoaded = Notice ("GameLoaded");
+		play.Loading = Notice ("Loading");
 		play.GameSaved_1 = Add<TweenScale> ("GameSaved_1");
 		play.GameLoaded_1 = Add<TweenScale> ("GameLoaded_1");
 		play.Round = Add<TweenRotation> ("Round");
 		play.Round.gameObject.SetActive (false);
 		play.Icon = new Texture2D (64, 64);
-		menu.AddComponent<FacebookManager> ();
 		menu.SetActive (true);
+		_ = FacebookManager.Instance;
 		Add<FBscript> ("FBscript").DialogProfilePic = Add<Image> ("DialogProfilePic");
 
 		UISprite left = Add<UISprite> ("LeftSprite"), right = Add<UISprite> ("RightSprite");
@@ -156,7 +216,8 @@ public static class Host {
 
 		// In Modes 1 and 3 the spawned arrows object gets a short route: one arrow on at a time.
 		int mode = PlayerPrefs.GetInt ("Mode");
-		string arrowsName = mode == 1 ? "Level_" + PlayerPrefs.GetInt (PlayerPrefs.GetInt ("City") + "LevelNo") : "Challenge_" + PlayerPrefs.GetInt ("Challenge");
+		string arrowsName = mode == 1 ? "Level_" + PlayerPrefs.GetInt (PlayerPrefs.GetInt ("City") + "LevelNo")
+			: "Challenge_" + PlayerPrefs.GetInt ("Challenge");
 		GameObject arrows = GameObject.Find (arrowsName + "(Clone)");
 		if ((mode == 1 || mode == 3) && arrows != null) {
 			arrows.AddComponent<Arrow> ();
@@ -200,6 +261,13 @@ public static class Host {
 		return g;
 	}
 
+	// A notice fades in from nothing.
+	static TweenAlpha Notice (string name) {
+		TweenAlpha tween = Add<TweenAlpha> (name);
+		tween.to = 1;
+		return tween;
+	}
+
 	static GameObject Tween (string name, Vector3 at) {
 		TweenPosition tween = Add<TweenPosition> (name);
 		tween.transform.localPosition = at;
@@ -216,7 +284,23 @@ public static class Host {
 		return g;
 	}
 
-	public static GameObject Vehicle () { return UnityEngine.Object.FindObjectOfType<CityLevel> ().Player; }
+	public static GameObject Vehicle () {
+		CityLevel city = UnityEngine.Object.FindObjectOfType<CityLevel> ();
+		return city == null ? null : city.Player;
+	}
+
+	// A string in quotes, else the float or the int stored.
+	static string Pref (string key) {
+		if (PlayerPrefs.GetString (key) != "") {
+			return "\"" + PlayerPrefs.GetString (key) + "\"";
+		} else if (PlayerPrefs.GetFloat (key) != 0) {
+			return PlayerPrefs.GetFloat (key).ToString ();
+		}
+		return PlayerPrefs.GetInt (key).ToString ();
+	}
+
+	// A notice or the spinner is on once it has faded more than half in.
+	static string On (TweenAlpha tween) { return tween.value > 0.5f ? "on" : "off"; }
 
 	static void Drive (float speed, float steer, float? yaw) {
 		RCC_CarControllerV3 car = Vehicle ().GetComponent<RCC_CarControllerV3> ();
@@ -227,7 +311,8 @@ public static class Host {
 
 	// A stay is delivered frame after frame by the Contacts script, until the exit.
 	static void Touch (string kind, string tag, GameObject who) {
-		Collider other = UnityEngine.Object.FindObjectsOfType<Collider> ().FirstOrDefault (c => c.CompareTag (tag)) ?? Trigger (tag, null).GetComponent<Collider> ();
+		Collider other = UnityEngine.Object.FindObjectsOfType<Collider> ().FirstOrDefault (c => c.CompareTag (tag))
+			?? Trigger (tag, null).GetComponent<Collider> ();
 		if (kind == "stay") {
 			Contacts.Stay (who, other);
 			return;
@@ -236,6 +321,7 @@ public static class Host {
 		who.SendMessage (kind == "enter" ? "OnTriggerEnter" : "OnTriggerExit", other);
 	}
 
+	// Prints the parts that the scene has, then the prefs.
 	static void Show () {
 		GameObject car = Vehicle ();
 		if (car != null) {
@@ -244,27 +330,73 @@ public static class Host {
 		PlayArea area = PlayArea.instance;
 		if (area != null) {
 			string on = string.Join (" ", area.Messages.Where (m => m.activeSelf).Select (m => m.name));
-			Console.WriteLine ("round: mistakes {0} of {1}, score {2}, hud {3}, win {4}, loss {5}, message {6}", area.Mistakes, area.TargetMistakes, area.Score, area.PlayAreaMenu.activeSelf, area.WinPanel.activeSelf, area.LossPanel.activeSelf, on == "" ? "none" : on);
+			Console.WriteLine ("round: mistakes {0} of {1}, score {2}, hud {3}, win {4}, loss {5}, message {6}",
+				area.Mistakes, area.TargetMistakes, area.Score, area.PlayAreaMenu.activeSelf, area.WinPanel.activeSelf,
+				area.LossPanel.activeSelf, on == "" ? "none" : on);
 			GameObject spot = GameObject.Find ("ParkPlace(Clone)");
-			Console.WriteLine (spot == null ? "parking: none" : "parking: at " + spot.transform.position + " heading " + spot.transform.eulerAngles.y.ToString ("F0"));
+			if (spot == null) {
+				Console.WriteLine ("parking: none");
+			} else {
+				Console.WriteLine ("parking: at {0} heading {1:F0}", spot.transform.position,
+					spot.transform.eulerAngles.y);
+			}
+			Console.WriteLine ("turn-around hint: scale {0:F2}", area.TurnAround.transform.localScale.x);
+		}
+		DeerRun deer = UnityEngine.Object.FindObjectOfType<DeerRun> ();
+		if (deer != null) {
+			Animation clips = deer.GetComponent<Animation> ();
+			string clip = clips.IsPlaying ("Run") ? "Run" : clips.IsPlaying ("Idle") ? "Idle" : "none";
+			Console.WriteLine ("deer: at {0}, running {1}, clip {2}", deer.transform.position, deer.Run, clip);
 		}
 		WeatherMakerScript weather = WeatherMakerScript.instance;
 		if (weather != null) {
-			Console.WriteLine ("weather: time {0}, clouds {1}, ambient {2} {3}, cloud colour {4}, fog {5} {6}, snow {7}, rain {8}, strikes {9}",
-				weather.DayNightScript.TimeOfDay, weather.SkySphereScript.Clouds, weather.SkySphereScript.DayAmbientIntensity, weather.SkySphereScript.DayAmbientColor,
-				weather.SkySphereScript.CloudColor, RenderSettings.fog, RenderSettings.fogColor, GameObject.Find ("Snow") != null, weather.ConfigurationScript.Rain, weather.LightningScript.Strikes);
+			WeatherMakerSkySphereScript sky = weather.SkySphereScript;
+			Console.WriteLine ("weather: time {0}, clouds {1}, ambient {2} {3}, cloud colour {4}, fog {5} {6}, snow {7}, "
+				+ "rain {8}, strikes {9}", weather.DayNightScript.TimeOfDay, sky.Clouds, sky.DayAmbientIntensity,
+				sky.DayAmbientColor, sky.CloudColor, RenderSettings.fog, RenderSettings.fogColor, GameObject.Find ("Snow") != null,
+				weather.ConfigurationScript.Rain, weather.LightningScript.Strikes);
 			Material water = UnityEngine.Object.FindObjectOfType<CityLevel> ().Water;
 			Console.WriteLine ("water: {0}, caustic {1}", water.GetColor ("_WaterColor"), water.GetColor ("_CausticColor"));
 		}
-		string keys = "Mode City Challenge UserVehicle Vehicle_No Weather ShareFB FBShareBus1 Indian_Total_XP Indian_Total_Coins Indian_Total_KM Indian_Total_HR Indian_Level_XP Indian_TotalKMSubmit Indian_TotalHoursSubmit Auto_0Lock Auto_1Lock Truck_0Lock Truck_1Lock Bus_0Lock Bus_1Lock Bus_2Lock Bus_3Lock";
-		IEnumerable<string> all = keys.Split (' ').Concat (Enumerable.Range (1, 8).SelectMany (i => new [] { i + "LevelNo", i + "_UnlockLevel", i + "Achievement" }));
-		Console.WriteLine ("prefs: " + string.Join (" ", all.Where (PlayerPrefs.HasKey).Select (k => k + "=" + (PlayerPrefs.GetString (k) != "" ? "\"" + PlayerPrefs.GetString (k) + "\"" : PlayerPrefs.GetFloat (k) != 0 ? PlayerPrefs.GetFloat (k).ToString () : PlayerPrefs.GetInt (k).ToString ()))));
+		Splash splash = UnityEngine.Object.FindObjectOfType<Splash> ();
+		if (splash != null) {
+			GameObject page = splash.VehiclePages.FirstOrDefault (p => p.activeSelf);
+			Console.WriteLine ("menu: xp {0}, coins {1}, km {2}, hours {3}, page {4}", splash.XP_Text.text,
+				splash.Coins_Text.text, splash.KM_Text.text, splash.HR_Text.text, page == null ? "none" : page.name);
+		}
+		PlayServiceExample play = PlayServiceExample.instance;
+		if (play != null) {
+			Console.WriteLine ("cloud: loading {0}, round {1}, saved {2}, loaded {3}", On (play.Loading),
+				play.Round.gameObject.activeSelf ? "on" : "off", On (play.GameSaved), On (play.GameLoaded));
+		}
+		FacebookManager facebook = UnityEngine.Object.FindObjectOfType<FacebookManager> ();
+		if (facebook != null) {
+			string picture = facebook.ProfilePic == null ? "none" : facebook.ProfilePic.texture.width + " px";
+			Console.WriteLine ("facebook: signed in {0}, name {1} {2}, picture {3}, app link {4}", facebook.IsLoggedIn,
+				facebook.ProfileName, facebook.LastName, picture, facebook.AppLinkURL ?? "none");
+		}
+		FBscript image = UnityEngine.Object.FindObjectOfType<FBscript> ();
+		if (image != null) {
+			Console.WriteLine ("FBscript: picture {0}", image.DialogProfilePic.sprite == null ? "none" : "shown");
+		}
+		IEnumerable<MonoBehaviour> scripts = UnityEngine.Object.FindObjectsOfType<MonoBehaviour> ();
+		foreach (MonoBehaviour helper in scripts.Where (b => b.GetType ().Name.StartsWith ("Tween_"))) {
+			TweenPosition tween = helper.GetComponent<TweenPosition> ();
+			Console.WriteLine ("{0}: from {1} to {2}, at {3}", helper.name, tween.from, tween.to, tween.transform.localPosition);
+		}
+		string keys = "Mode City Challenge UserVehicle Vehicle_No Weather ShareFB FBShareBus1 Indian_Total_XP "
+			+ "Indian_Total_Coins Indian_Total_KM Indian_Total_HR Indian_Level_XP Indian_TotalKMSubmit Indian_TotalHoursSubmit "
+			+ "Auto_0Lock Auto_1Lock Truck_0Lock Truck_1Lock Bus_0Lock Bus_1Lock Bus_2Lock Bus_3Lock";
+		IEnumerable<string> all = keys.Split (' ')
+			.Concat (Enumerable.Range (1, 8).SelectMany (i => new [] { i + "LevelNo", i + "_UnlockLevel", i + "Achievement" }));
+		Console.WriteLine ("prefs: " + string.Join (" ", all.Where (PlayerPrefs.HasKey).Select (k => k + "=" + Pref (k))));
 	}
 }
 
 // The host's contacts: sends OnTriggerStay every frame for each stay until its exit.
 public class Contacts : MonoBehaviour {
-	public static readonly List<KeyValuePair<GameObject, Collider>> stays = new List<KeyValuePair<GameObject, Collider>> ();
+	public static readonly List<KeyValuePair<GameObject, Collider>> stays =
+		new List<KeyValuePair<GameObject, Collider>> ();
 	static Contacts pump;
 
 	public static void Stay (GameObject who, Collider other) {

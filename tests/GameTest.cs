@@ -7,13 +7,13 @@ using Xunit;
 // The engine stand-in is one static world, so tests run one at a time.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// Each test starts from an empty engine with nobody signed in, and plays the host through the
-// example's own commands and scenes.
+// Each test starts from an empty engine and a new start of Facebook, nobody signed in, and plays the
+// host through the example's own commands and scenes.
 public abstract class GameTest : IDisposable {
 
 	protected GameTest () {
 		Engine.Reset ();
-		FB.LogInAs (null, null);
+		FB.Reset ();
 	}
 
 	public void Dispose () { Engine.Reset (); }

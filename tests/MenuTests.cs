@@ -1,4 +1,3 @@
-using Facebook.Unity;
 using UnityEngine;
 using Xunit;
 
@@ -10,24 +9,26 @@ public class MenuTests : GameTest {
 
 	// Facebook
 
-	[Fact]
-	public void FacebookInitFetchesTheProfileIntoTheMenu () {
-		FB.LogInAs ("Asha", "Rao");
-		Run ("load menu", "tap FacebookManager InitFB");
+	[Theory]
+	[InlineData (null, "https://fb.me")]
+	[InlineData ("https://fb.me/drive", "https://fb.me/drive")]
+	public void FacebookInitFetchesTheProfileIntoTheMenuAndTheAppLink (string openedFrom, string appLink) {
+		if (openedFrom != null) Run ("facebook link " + openedFrom);
+		Run ("facebook Asha Rao", "load menu", "tap FacebookManager InitFB");
 		FacebookManager facebook = Object.FindObjectOfType<FacebookManager> ();
 		Assert.True (facebook.IsLoggedIn);
 		Assert.Equal ("Asha", facebook.ProfileName);
 		Assert.Equal ("Rao", facebook.LastName);
 		Assert.Equal (128, Object.FindObjectOfType<FBscript> ().DialogProfilePic.sprite.texture.width);
-		Assert.Equal ("https://fb.me", facebook.AppLinkURL);
+		Assert.Equal (appLink, facebook.AppLinkURL);
 	}
 
 	[Theory]
-	[InlineData (true, 1)]
-	[InlineData (false, 0)]
-	public void ShareKeepsTheShareRewardOnlyOnSuccess (bool signedIn, int reward) {
-		if (signedIn) FB.LogInAs ("Asha", "Rao");
-		Run ("pref FBShareBus1 1", "load menu", "tap FacebookManager Share");
+	[InlineData ("facebook Asha Rao", "yes", 1)]
+	[InlineData ("facebook Asha Rao", "no", 0)]
+	[InlineData ("facebook out", "yes", 0)]
+	public void ShareKeepsTheShareRewardOnlyOnSuccess (string signIn, string answer, int reward) {
+		Run ("pref FBShareBus1 1", signIn, "load menu", "tap FacebookManager InitFB", "tap FacebookManager Share", "answer " + answer);
 		Assert.Equal (reward, PlayerPrefs.GetInt ("FBShareBus1"));
 		Assert.Equal (1, Time.timeScale);
 	}
@@ -39,16 +40,29 @@ public class MenuTests : GameTest {
 	[InlineData ("ShareWithUsers", "23", "Bus_2Lock", 2)]
 	[InlineData ("Invite", "24", "Bus_3Lock", 2)]
 	public void InviteOrRequestUnlocksTheVehicleThatItsCodeNames (string tap, string code, string lockKey, int page) {
-		FB.LogInAs ("Asha", "Rao");
-		Run ("pref ShareFB \"" + code + "\"", "load menu", "tap FacebookManager " + tap);
+		Run ("facebook Asha Rao", "pref ShareFB \"" + code + "\"", "load menu", "tap FacebookManager InitFB", "tap FacebookManager " + tap);
+		Assert.Equal (0, Time.timeScale);
+		Assert.Equal (0, PlayerPrefs.GetInt (lockKey));
+		Run ("answer yes");
+		Assert.Equal (1, Time.timeScale);
 		Assert.Equal (1, PlayerPrefs.GetInt (lockKey));
 		Assert.True (Menu.VehiclePages [page].activeSelf);
 	}
 
+	[Theory]
+	[InlineData ("Invite", "facebook Asha Rao", "no")]
+	[InlineData ("ShareWithUsers", "facebook Asha Rao", "no")]
+	[InlineData ("Invite", "facebook out", "yes")]
+	public void InviteOrRequestCancelledOrFailedUnlocksNothing (string tap, string signIn, string answer) {
+		Run (signIn, "pref ShareFB \"22\"", "load menu", "tap FacebookManager " + tap, "answer " + answer);
+		Assert.Equal (0, PlayerPrefs.GetInt ("Bus_1Lock"));
+		Assert.Equal ("22", PlayerPrefs.GetString ("ShareFB"));
+	}
+
 	[Fact]
 	public void ShareCodeIsSpentByItsUnlock () {
-		FB.LogInAs ("Asha", "Rao");
-		Run ("pref ShareFB \"22\"", "load menu", "tap FacebookManager Invite", "pref Bus_1Lock 0", "tap FacebookManager Invite");
+		Run ("facebook Asha Rao", "pref ShareFB \"22\"", "load menu", "tap FacebookManager Invite", "answer yes", "pref Bus_1Lock 0",
+			"tap FacebookManager Invite", "answer yes");
 		Assert.Equal (0, PlayerPrefs.GetInt ("Bus_1Lock"));
 	}
 
@@ -67,19 +81,19 @@ public class MenuTests : GameTest {
 	}
 
 	[Theory]
-	[InlineData ("Indian_Level_XP 1499", 0)]
-	[InlineData ("Indian_Level_XP 1500", 1)]
-	[InlineData ("Indian_Level_XP 15000", 2)]
-	[InlineData ("Indian_Level_XP 50000", 3)]
-	[InlineData ("Indian_Level_XP 75000", 4)]
-	[InlineData ("Indian_Level_XP 100000", 5)]
-	[InlineData ("Indian_Level_XP 275000", 6)]
-	[InlineData ("Indian_TotalKMSubmit 320", 7)]
-	[InlineData ("Indian_TotalHoursSubmit 100.5", 8)]
-	public void EachAchievementUnlocksAtItsThreshold (string pref, int achievement) {
+	[InlineData ("Indian_Level_XP 1499", 0, 1)]
+	[InlineData ("Indian_Level_XP 1500", 1, 2)]
+	[InlineData ("Indian_Level_XP 15000", 2, 3)]
+	[InlineData ("Indian_Level_XP 50000", 3, 4)]
+	[InlineData ("Indian_Level_XP 75000", 4, 5)]
+	[InlineData ("Indian_Level_XP 100000", 5, 6)]
+	[InlineData ("Indian_Level_XP 275000", 6, 7)]
+	[InlineData ("Indian_TotalKMSubmit 320", 7, 8)]
+	[InlineData ("Indian_TotalHoursSubmit 100.5", 8, 7)]
+	public void EachAchievementUnlocksAtItsThreshold (string pref, int unlocked, int locked) {
 		Run ("pref " + pref, "load menu", "wait 1");
-		if (achievement > 0) Assert.Equal (12345, PlayerPrefs.GetInt (achievement + "Achievement"));
-		Assert.Equal (0, PlayerPrefs.GetInt ((achievement + 1) + "Achievement"));
+		if (unlocked > 0) Assert.Equal (12345, PlayerPrefs.GetInt (unlocked + "Achievement"));
+		Assert.Equal (0, PlayerPrefs.GetInt (locked + "Achievement"));
 	}
 
 	[Fact]
@@ -92,13 +106,22 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void WithoutNetworkTheMenuHearsNoConnection () {
-		Application.internetReachability = NetworkReachability.NotReachable;
-		Run ("pref Indian_Level_XP 1500", "load menu", "wait 1");
+	public void WithoutNetworkTheMenuNeverConnects () {
+		Run ("network off", "pref Indian_Level_XP 1500", "load menu");
+		string heard = Output ("wait 1");
+		Assert.DoesNotContain ("Cnnection failed", heard);
 		Assert.Equal (GPConnectionState.STATE_DISCONNECTED, GooglePlayConnection.State);
-		GooglePlayConnection.Instance.Connect ();
-		Run ("wait 0.1");
 		Assert.Equal (0, PlayerPrefs.GetInt ("1Achievement"));
+	}
+
+	[Fact]
+	public void ConnectionThatLosesTheNetworkIsRefusedAndKeepsNoScoreOrAchievement () {
+		Run ("pref Indian_Level_XP 1500", "load menu", "wait 0.52", "network off");
+		string shown = Output ("wait 0.1", "tap PlayServiceExample showLeaderBoardsUI", "tap PlayServiceExample showAchievementsUI");
+		Assert.Contains ("Cnnection failed with code: 7", shown);
+		Assert.Equal (GPConnectionState.STATE_DISCONNECTED, GooglePlayConnection.State);
+		Assert.DoesNotContain ("YOUR_LEADERBOARD_ID_1", shown);
+		Assert.DoesNotContain ("YOUR_ACHIEVEMENT_ID_1", shown);
 	}
 
 	// Cloud save and load
@@ -137,15 +160,15 @@ public class MenuTests : GameTest {
 
 	// Gifts, account and advertising id
 
-	[Fact]
-	public void PendingGiftsAreOfferedAndEachAcceptedGiftShown () {
-		Run ("load menu");
-		GooglePlayManager.Instance.AddGameRequest ("Pie");
-		GooglePlayManager.Instance.AddGameRequest ("Cake");
-		string shown = Output ("wait 1", "answer yes");
+	[Theory]
+	[InlineData ("yes", true)]
+	[InlineData ("no", false)]
+	public void PendingGiftsAreOfferedAndEachAcceptedGiftShown (string answer, bool accepted) {
+		Run ("gift Pie", "gift Cake", "load menu");
+		string shown = Output ("wait 1", "answer " + answer);
 		Assert.Contains ("Pending Gifts Detected", shown);
-		Assert.Contains ("Pie is excepted", shown);
-		Assert.Contains ("Cake is excepted", shown);
+		Assert.Equal (accepted, shown.Contains ("Pie is excepted"));
+		Assert.Equal (accepted, shown.Contains ("Cake is excepted"));
 	}
 
 	[Fact]
@@ -159,21 +182,30 @@ public class MenuTests : GameTest {
 	// Tween helpers
 
 	[Fact]
-	public void TweenHelpersSetTheirEndsAndTheTweensPlayBetweenThem () {
-		Run ("load menu", "wait 2.1");
-		Assert.Equal (20, Tween ("Tween_Both").from.y);
-		Assert.Equal (20, Tween ("Tween_Both").to.y);
-		Assert.Equal (300, Tween ("Tween_To").to.x);
-		Assert.Equal (40, Tween ("Tween_From").from.y);
+	public void TweenHelpersSetTheirEndsInTimeAndTheTweensPlayBetweenThem () {
+		Run ("load menu", "wait 0.9");
+		Near (0, 20, 0, Tween ("Tween_Both").from);
+		Near (100, 20, 0, Tween ("Tween_Both").to);
+		Near (300, 100, 0, Tween ("Tween_To").to);
+		Near (0, 40, 0, Tween ("Tween_From").from);
 		Near (-300, 40, 0, Tween ("Tween_From").transform.localPosition);
-		Assert.Equal (300, Tween ("Tween_Copy").to.x);
+		// Tween_Copy copies after one second, Tween_To_From sets its ends after two.
+		Near (100, 100, 0, Tween ("Tween_Copy").to);
+		Run ("wait 0.2");
+		Near (300, 100, 0, Tween ("Tween_Copy").to);
+		Near (100, 100, 0, Tween ("Tween_To_From").to);
+		Near (0, 0, 0, Tween ("Tween_To_From").from);
+		Run ("wait 1");
 		Near (300, -40, 0, Tween ("Tween_To_From").to);
 		Near (-300, 40, 0, Tween ("Tween_To_From").from);
-		foreach (string name in new [] { "Tween_Both", "Tween_To", "Tween_From", "Tween_Copy", "Tween_To_From" }) {
-			Tween (name).PlayForward ();
-		}
-		Run ("wait 1.1");
+
+		Run ("tap TweenPosition PlayForward Tween_Both", "wait 0.5");
+		Near (50, 20, 0, Tween ("Tween_Both").transform.localPosition);
+		Run ("wait 0.5", "tap TweenPosition PlayReverse Tween_Both");
 		Near (100, 20, 0, Tween ("Tween_Both").transform.localPosition);
-		Near (300, -40, 0, Tween ("Tween_To_From").transform.localPosition);
+		Run ("wait 0.5");
+		Near (50, 20, 0, Tween ("Tween_Both").transform.localPosition);
+		Run ("wait 0.5");
+		Near (0, 20, 0, Tween ("Tween_Both").transform.localPosition);
 	}
 }

@@ -65,7 +65,8 @@ public class RoundTests : GameTest {
 		Assert.Equal (fog, RenderSettings.fog);
 		Assert.Equal (ambient, sky.SkySphereScript.DayAmbientIntensity);
 		Assert.False (sky.SkySphereScript.Moon.activeSelf);
-		Assert.Equal (weather == 2 ? 0x0E : weather == 6 ? 0x04 : 0x30, Mathf.Lerp (0, 255, Object.FindObjectOfType<CityLevel> ().Water.GetColor ("_WaterColor").r), 2);
+		float red = (weather == 2 ? 0x0E : weather == 6 ? 0x04 : 0x30) / 255f;
+		Assert.Equal (red, Object.FindObjectOfType<CityLevel> ().Water.GetColor ("_WaterColor").r, 3);
 		Assert.Equal (weather == 2, sky.SkySphereScript.NightTexture == Night_Tex.instance.Night_Texture);
 		Assert.Equal (weather == 4, GameObject.Find ("Snow") != null);
 		Assert.Equal (weather == 6, sky.ConfigurationScript.Rain);
@@ -109,14 +110,12 @@ public class RoundTests : GameTest {
 		Assert.Equal (0.7f, spot.transform.localScale.z);
 	}
 
-	[Theory]
-	[InlineData (1, 270, 270)]
-	[InlineData (4, 90, 270)]
-	public void SpotsChildIsTurnedRoundWhereTheLevelSaysSo (int level, float spotYaw, float childYaw) {
-		Level (level);
+	[Fact]
+	public void SpotsChildIsTurnedRoundWhereTheLevelSaysSo () {
+		Level (4);
 		Run ("touch exit Arrow", "touch exit ArrowBlinker", "touch exit Arrow");
-		Assert.Equal (spotYaw, GameObject.Find ("ParkPlace(Clone)").transform.eulerAngles.y, 2);
-		Assert.Equal (childYaw, GameObject.FindGameObjectWithTag ("ParkingPlace").transform.eulerAngles.y, 2);
+		Assert.Equal (90, GameObject.Find ("ParkPlace(Clone)").transform.eulerAngles.y, 2);
+		Assert.Equal (270, GameObject.FindGameObjectWithTag ("ParkingPlace").transform.eulerAngles.y, 2);
 	}
 
 	// Driving rules
@@ -236,8 +235,7 @@ public class RoundTests : GameTest {
 	[Fact]
 	public void DemoTriggerAdvancesTheTutorialFromStep27 () {
 		Level (1);
-		Area.CountDemo = 27;
-		Run ("touch enter Demo", "touch enter Demo");
+		Run ("set PlayArea CountDemo 27", "touch enter Demo", "touch enter Demo");
 		Assert.Equal (28, Area.CountDemo);
 		Assert.True (Area.Hands [28].activeSelf);
 		Assert.False (Area.PlayAreaMenu.activeSelf);

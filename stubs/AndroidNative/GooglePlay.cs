@@ -46,11 +46,16 @@ public class GooglePlayConnection : MonoBehaviour {
 		Connect ();
 	}
 
-	// The service answers on a later frame.
+	// The service answers on a later frame; without network then, the connection fails.
 	IEnumerator Answer () {
 		yield return null;
+		if (Application.internetReachability == NetworkReachability.NotReachable) {
+			state = GPConnectionState.STATE_DISCONNECTED;
+			ActionConnectionResultReceived?.Invoke (new GooglePlayConnectionResult (GooglePlayConnectionResult.NETWORK_ERROR));
+			yield break;
+		}
 		state = GPConnectionState.STATE_CONNECTED;
-		ActionConnectionResultReceived?.Invoke (new GooglePlayConnectionResult ());
+		ActionConnectionResultReceived?.Invoke (new GooglePlayConnectionResult (0));
 		ActionPlayerConnected?.Invoke ();
 		GooglePlayManager.Instance.AnnounceRequests ();
 	}
@@ -78,6 +83,12 @@ public class GooglePlayManager : MonoBehaviour {
 
 	public static GooglePlayManager Instance { get { return instance != null ? instance : new GameObject ("GooglePlayManager").AddComponent<GooglePlayManager> (); } }
 
+	// Scores and achievements change only for a connected player.
+	static bool Connected { get { return GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED; } }
+
+	// A load fails before the player connects.
+	static GooglePlayResult Loaded (string what) { return new GooglePlayResult (Connected, Connected ? what + " loaded" : "Not connected"); }
+
 	void Awake () { instance = this; IsDestroyed = false; DontDestroyOnLoad (gameObject); }
 
 	void OnDestroy () {
@@ -92,6 +103,7 @@ public class GooglePlayManager : MonoBehaviour {
 	public void SubmitScoreById (string leaderboardId, long score) { SubmitScore (leaderboardId, score); }
 
 	public void SubmitScore (string board, long score) {
+		if (!Connected) return;
 		GPLeaderBoard b = GetLeaderBoard (board);
 		if (b == null) boards [board] = b = new GPLeaderBoard (board);
 		if (b.score == null || score > b.score.LongScore) b.score = new GPScore (score);
@@ -100,7 +112,7 @@ public class GooglePlayManager : MonoBehaviour {
 
 	public GPLeaderBoard GetLeaderBoard (string leaderboardId) { return boards.GetValueOrDefault (leaderboardId); }
 
-	public void LoadLeaderBoards () { ActionLeaderboardsLoaded?.Invoke (new GooglePlayResult (true, "Leaderboards loaded")); }
+	public void LoadLeaderBoards () { ActionLeaderboardsLoaded?.Invoke (Loaded ("Leaderboards")); }
 	public void ResetLeaderBoard (string leaderboardId) { boards.Remove (leaderboardId); }
 
 	public void ShowLeaderBoardsUI () {
@@ -127,21 +139,25 @@ public class GooglePlayManager : MonoBehaviour {
 	public void UnlockAchievementById (string achievementId) { UnlockAchievement (achievementId); }
 
 	public void UnlockAchievement (string achievementName) {
+		if (!Connected) return;
 		GPAchievement a = Known (achievementName);
 		a.unlocked = true;
 		Updated (a);
 	}
 
 	public void IncrementAchievementById (string achievementId, int numsteps) {
+		if (!Connected) return;
 		GPAchievement a = Known (achievementId);
 		a.steps += numsteps;
 		Updated (a);
 	}
 
-	public void RevealAchievement (string achievementName) { Updated (Known (achievementName)); }
+	public void RevealAchievement (string achievementName) {
+		if (Connected) Updated (Known (achievementName));
+	}
 	public void ResetAchievement (string achievementId) { Achievements.Remove (GetAchievement (achievementId)); }
 	public void ResetAllAchievements () { Achievements.Clear (); }
-	public void LoadAchievements () { ActionAchievementsLoaded?.Invoke (new GooglePlayResult (true, "Achievements loaded")); }
+	public void LoadAchievements () { ActionAchievementsLoaded?.Invoke (Loaded ("Achievements")); }
 
 	public void ShowAchievementsUI () {
 		Debug.Log ("Achievements: " + string.Join (", ", Achievements.Select (a => a.id + (a.unlocked ? " unlocked" : " " + a.steps + " steps"))));
@@ -270,7 +286,12 @@ public class GP_Snapshot {
 public class GooglePlayConnectionResult {
 	public readonly bool IsSuccess;
 	public readonly int code;
-	internal GooglePlayConnectionResult () { IsSuccess = true; }  // code 0: success
+	// Google Play services' codes: 0 success, 7 a network error
+	internal const int NETWORK_ERROR = 7;
+	internal GooglePlayConnectionResult (int code) {
+		this.code = code;
+		IsSuccess = code == 0;
+	}
 }
 
 public class GooglePlayResult {

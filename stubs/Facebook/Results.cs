@@ -19,15 +19,13 @@ namespace Facebook.Unity {
 		string Url { get; }
 	}
 
-	public interface IShareResult : IResult { }
-	public interface IAppInviteResult : IResult { }
 	public interface IAppRequestResult : IResult { }
 
-	// One answer serves every kind; nothing here is ever cancelled
-	class Result : IGraphResult, IAppLinkResult, IShareResult, IAppInviteResult, IAppRequestResult {
+	// One answer serves every kind
+	class Result : IGraphResult, IAppLinkResult, IAppRequestResult {
 		public string Error { get; set; }
 		public IDictionary<string, object> ResultDictionary { get; set; } = new Dictionary<string, object> ();
-		public bool Cancelled { get { return false; } }
+		public bool Cancelled { get; set; }
 		public string RawResult { get; set; }
 		public Texture2D Texture { get; set; }
 		public string Url { get; set; }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour {
 	// seconds from one end to the other
-	public float duration = 1f;
+	const float duration = 1f;
 	float factor;
 	int direction;
 

@@ -2,7 +2,7 @@
 using UnityEngine;
 
 public class RCC_CarControllerV3 : MonoBehaviour {
-	public enum IndicatorsOn { Off, Right, Left, All }
+	public enum IndicatorsOn { Off, Right, Left }
 	public float maxspeed;
 	// what the player's driving sets
 	public float speed;

@@ -105,7 +105,7 @@ namespace UnityEngine {
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
 
-		public Transform parent { get { return parentTransform; } }
+		internal Transform parent { get { return parentTransform; } }
 		internal Transform root { get { return parent == null ? this : parent.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children [index]; }
@@ -152,7 +152,7 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float deltaTime { get; internal set; }
-		public static float time { get; internal set; }
+		internal static float time { get; set; }
 		public static float timeScale = 1;
 	}
 
@@ -232,7 +232,7 @@ namespace UnityEngine {
 		public bool IsPlaying (string animation) { return playing == animation; }
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application {
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -256,10 +256,8 @@ namespace UnityEngine {
 
 	public class Texture2D : Object {
 		public int width { get; }
-		public int height { get; }
 		public Texture2D (int width, int height) {
 			this.width = width;
-			this.height = height;
 		}
 	}
 

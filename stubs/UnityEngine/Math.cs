@@ -16,23 +16,23 @@ namespace UnityEngine {
 
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
-		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
-		public static Vector3 right { get { return new Vector3 (1, 0, 0); } }
-		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
+		internal static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
+		internal static Vector3 right { get { return new Vector3 (1, 0, 0); } }
+		internal static Vector3 up { get { return new Vector3 (0, 1, 0); } }
 
-		public float this [int i] { get { return i == 0 ? x : i == 1 ? y : z; } }
-		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
-		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this * (1 / m) : zero; } }
+		internal float this [int i] { get { return i == 0 ? x : i == 1 ? y : z; } }
+		internal float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
+		internal Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this * (1 / m) : zero; } }
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator - (Vector3 a) { return new Vector3 (-a.x, -a.y, -a.z); }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
 
-		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
-		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01 (t); }
+		internal static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
+		internal static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
+		internal static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
+		internal static Vector3 Lerp (Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01 (t); }
 
 		// In degrees, from 0 to 180.
 		public static float Angle (Vector3 from, Vector3 to) {
@@ -46,25 +46,19 @@ namespace UnityEngine {
 		}
 	}
 
-	public struct Vector2 {
-		public float x, y;
-		public Vector2 (float x, float y) {
-			this.x = x;
-			this.y = y;
-		}
-	}
+	public struct Vector2 {}
 
 	public struct Quaternion {
-		public float x, y, z, w;
+		internal float x, y, z, w;
 
-		public Quaternion (float x, float y, float z, float w) {
+		internal Quaternion (float x, float y, float z, float w) {
 			this.x = x;
 			this.y = y;
 			this.z = z;
 			this.w = w;
 		}
 
-		public static Quaternion identity { get { return new Quaternion (0, 0, 0, 1); } }
+		internal static Quaternion identity { get { return new Quaternion (0, 0, 0, 1); } }
 
 		static Quaternion AngleAxis (float degrees, Vector3 axis) {
 			double half = degrees * Math.PI / 360;
@@ -78,7 +72,7 @@ namespace UnityEngine {
 		}
 		public static Quaternion Euler (Vector3 euler) { return Euler (euler.x, euler.y, euler.z); }
 
-		public static Quaternion Inverse (Quaternion q) { return new Quaternion (-q.x, -q.y, -q.z, q.w); }
+		internal static Quaternion Inverse (Quaternion q) { return new Quaternion (-q.x, -q.y, -q.z, q.w); }
 
 		public static Quaternion operator * (Quaternion a, Quaternion b) {
 			return new Quaternion (
@@ -110,8 +104,8 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
-		public static float Clamp01 (float value) { return Math.Clamp (value, 0f, 1f); }
-		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
+		internal static float Clamp01 (float value) { return Math.Clamp (value, 0f, 1f); }
+		internal static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
 	}
 
 	public struct Color {
@@ -143,13 +137,8 @@ namespace UnityEngine {
 		}
 	}
 
+	// nothing reads a rectangle back
 	public struct Rect {
-		public float x, y, width, height;
-		public Rect (float x, float y, float width, float height) {
-			this.x = x;
-			this.y = y;
-			this.width = width;
-			this.height = height;
-		}
+		public Rect (float x, float y, float width, float height) {}
 	}
 }
