@@ -27,7 +27,7 @@ Run = true;
 
 void Update(){
 if (Run) {
-	transform.localPosition += transform.forward * Time.deltaTime * speed;
+	transform.position += transform.forward * Time.deltaTime * speed;
 		}
 }
 

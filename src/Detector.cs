@@ -19,12 +19,11 @@ public class Detector : MonoBehaviour {
 
 		if (Other.CompareTag ("Untagged")) {
 
-			// The ray starts at LeftRay's local position offset by this object's forward, so it is
-			// mixed with world-space directions.
-			if (Physics.Raycast (LeftRay.localPosition + transform.forward, transform.forward, out hit)) {
+			// The ray starts one unit ahead of LeftRay, along this object's forward.
+			if (Physics.Raycast (LeftRay.position + transform.forward, transform.forward, out hit)) {
 				Debug.Log (hit.point);
 			}
-			Debug.DrawRay (LeftRay.localPosition + transform.forward, transform.forward * 20, Color.red);
+			Debug.DrawRay (LeftRay.position + transform.forward, transform.forward * 20, Color.red);
 
 
 		}

@@ -170,6 +170,9 @@ public bool IndicatorOn = false;
 				}
 			} else if (Other.CompareTag ("Water")) {
 				PA.GameLoss ();
+			} else if (Other.CompareTag ("ParkingPlace")) {
+				// Each spot entered counts its two seconds from the start.
+				ParkTime = 0;
 			} else if (Other.CompareTag ("Demo")) {
 				// This advances the tutorial only when it sits at step 27, so re-entering has no
 				// further effect.
@@ -225,9 +228,13 @@ public bool IndicatorOn = false;
 				if (TurnAround.transform.localScale.x > .5f) {
 					TurnAround.PlayReverse ();
 				}
-			} else if (angle > 165f && angle < 190f) {
-				if (TurnAround.transform.localScale.x < .5f) {
-					TurnAround.PlayForward ();
+			} else {
+				// The two seconds must be unbroken, so turning out of line starts them again.
+				ParkTime = 0;
+				if (angle > 165f && angle < 190f) {
+					if (TurnAround.transform.localScale.x < .5f) {
+						TurnAround.PlayForward ();
+					}
 				}
 			}
 		} else if (TurnAround.transform.localScale.x > .5f) {
@@ -237,7 +244,9 @@ public bool IndicatorOn = false;
 
 	public void Blinking(){
 		IndicatorOn = true;
-		// The press counts for two seconds, covering a Blinker zone entered shortly afterwards.
+		// The press counts for two seconds, covering a Blinker zone entered shortly afterwards. A
+		// new press starts the two seconds again.
+		CancelInvoke ("IndicatorisRunning");
 		Invoke ("IndicatorisRunning", 2f);
 	}
 	void IndicatorisRunning(){

@@ -101,7 +101,7 @@ public class PlayServiceExample : AndroidNativeExampleBase {
 		// the score and achievement posts are run directly.
 		if(GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED) {
 			OnPlayerConnected();
-			submitScore();
+			SubmitScore();
 			UnlockAchievements();
 		}
 	}
@@ -115,12 +115,14 @@ public class PlayServiceExample : AndroidNativeExampleBase {
 			GooglePlayConnection.ActionPlayerConnected -= OnPlayerConnected;
 			GooglePlayConnection.ActionPlayerDisconnected -= OnPlayerDisconnected;
 			GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
-
-
-			GooglePlaySavedGamesManager.ActionNewGameSaveRequest -= ActionNewGameSaveRequest;
-			GooglePlaySavedGamesManager.ActionGameSaveLoaded -= ActionGameSaveLoaded;
-			GooglePlaySavedGamesManager.ActionGameSaveUIClosed -= GooglePlaySavedGamesManager_ActionGameSaveUIClosed;
 		}
+
+		// The saved-games manager lives on its own, so its handlers, a save still pending among
+		// them, are detached whatever the connection's state.
+		GooglePlaySavedGamesManager.ActionNewGameSaveRequest -= ActionNewGameSaveRequest;
+		GooglePlaySavedGamesManager.ActionGameSaveLoaded -= ActionGameSaveLoaded;
+		GooglePlaySavedGamesManager.ActionGameSaveUIClosed -= GooglePlaySavedGamesManager_ActionGameSaveUIClosed;
+		GooglePlaySavedGamesManager.ActionGameSaveResult -= ActionGameSaveResult;
 		
 		
 		//Acheivements actions

@@ -78,6 +78,11 @@ public class MenuTests : GameTest {
 		Assert.Contains ("Leaderboard YOUR_LEADERBOARD_ID_1: 16000", shown);
 		Assert.Contains ("Leaderboard YOUR_LEADERBOARD_ID_2: 40", shown);
 		Assert.Contains ("YOUR_ACHIEVEMENT_ID_2 unlocked", shown);
+		// The menu loaded again finds the player connected and posts the same scores, nothing else.
+		Run ("load round", "load menu", "wait 1");
+		shown = Output ("tap PlayServiceExample showLeaderBoardsUI");
+		Assert.Contains ("Leaderboard YOUR_LEADERBOARD_ID_1: 16000", shown);
+		Assert.DoesNotContain ("Total_", shown);
 	}
 
 	[Theory]

@@ -211,7 +211,8 @@ public class RoundTests : GameTest {
 	[Fact]
 	public void ParkingFacingTheSpotForTwoSecondsWinsTheRound () {
 		Level (1);
-		Run ("touch exit Arrow", "touch exit ArrowBlinker", "touch exit Arrow", "drive 0 0 274", "touch stay ParkingPlace", "wait 1.9");
+		Run ("touch exit Arrow", "touch exit ArrowBlinker", "touch exit Arrow", "drive 0 0 274", "touch stay ParkingPlace", "wait 1.5",
+			"drive 0 0 300", "wait 0.1", "drive 0 0 274", "wait 1.9");
 		Assert.False (Area.WinPanel.activeSelf);
 		Run ("wait 0.2");
 		Assert.True (Area.WinPanel.activeSelf);
@@ -265,5 +266,10 @@ public class RoundTests : GameTest {
 	public void DetectorLogsWhereItsRayHits () {
 		Level (1);
 		Assert.Contains ("(-1.00, 0.00, 9.00)", Output ("touch stay Untagged Detector", "wait 0.02"));
+		// The ray starts at LeftRay, wherever the detector stands and faces.
+		Transform detector = GameObject.Find ("Detector").transform;
+		detector.position = new Vector3 (-2, 0, 20);
+		detector.rotation = Quaternion.Euler (0, 180, 0);
+		Assert.Contains ("(-1.00, 0.00, 11.00)", Output ("wait 0.02"));
 	}
 }
