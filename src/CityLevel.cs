@@ -53,19 +53,19 @@ public class CityLevel : MonoBehaviour {
 			// All three vehicle types share the same "Vehicle_No" index. The chosen number must
 			// exist as a prefab in the matching Resources folder, or Resources.Load returns null
 			// and Instantiate fails.
-			int autoNo = PlayerPrefs.GetInt ("Vehicle_No");
+			int vehicleNo = PlayerPrefs.GetInt ("Vehicle_No");
 			// Instantiate only creates the copy at the prefab's own transform. The Set...Position
 			// call right after moves it to the start point, and a Mode/City/Level combination with
 			// no entry leaves it where the prefab placed it.
-			Player = Instantiate (Resources.Load ("Auto/Auto_" + autoNo)) as GameObject;
+			Player = Instantiate (Resources.Load ("Auto/Auto_" + vehicleNo)) as GameObject;
 			SetAutoPosition ();
 		} else if (UserVehicle == 1) {
-			int autoNo = PlayerPrefs.GetInt ("Vehicle_No");
-			Player = Instantiate (Resources.Load ("Truck/Truck_" + autoNo)) as GameObject;
+			int vehicleNo = PlayerPrefs.GetInt ("Vehicle_No");
+			Player = Instantiate (Resources.Load ("Truck/Truck_" + vehicleNo)) as GameObject;
 			SetTruckPosition ();
 		} else {
-			int autoNo = PlayerPrefs.GetInt ("Vehicle_No");
-			Player = Instantiate (Resources.Load ("Bus/Bus_" + autoNo)) as GameObject;
+			int vehicleNo = PlayerPrefs.GetInt ("Vehicle_No");
+			Player = Instantiate (Resources.Load ("Bus/Bus_" + vehicleNo)) as GameObject;
 			SetBusPosition ();
 
 		}
