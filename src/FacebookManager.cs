@@ -122,8 +122,8 @@ public class FacebookManager : MonoBehaviour
             // The 128 by 128 rect matches the size asked for; the pivot is the bottom-left corner.
             ProfilePic = Sprite.Create(result.Texture, new Rect(0, 0, 128, 128), new Vector2());
             // An FBscript must exist in the scene when the picture arrives.
-            FBscript FB = GameObject.FindObjectOfType<FBscript>();
-            FB.DialogProfilePic.sprite = ProfilePic;
+            FBscript fbScript = GameObject.FindObjectOfType<FBscript>();
+            fbScript.DialogProfilePic.sprite = ProfilePic;
         }
     }
 
@@ -131,7 +131,7 @@ public class FacebookManager : MonoBehaviour
     {
         if (!String.IsNullOrEmpty(result.Url))
         {
-            AppLinkURL = "" + result.Url + "";
+            AppLinkURL = result.Url;
 
             Debug.Log(AppLinkURL);
         }
