@@ -581,7 +581,7 @@ public class PlayServiceExample : AndroidNativeExampleBase {
 
 			// Values are read by position, not by key, so this relies on the values coming back in
 			// the order MakeScreenshotAndSaveGameData added them. Adding, removing or reordering a
-			// key there shifts every index from here to 553. int.Parse throws if a value is not a
+			// key there shifts every index below. int.Parse throws if a value is not a
 			// whole number.
 			CloudVariables.XP = int.Parse(dict.Values.ElementAt(0).ToString());
 			CloudVariables.Coins = int.Parse(dict.Values.ElementAt(1).ToString());
