@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// This class is named Detector although its file is named Raycast.
-/// </summary>
 public class Detector : MonoBehaviour {
 
 	public int range=80;
